@@ -10,7 +10,7 @@ public class FlowerShopRibbonOnClick : MonoBehaviour, IPointerClickHandler
     {
         if (GameManager.instance.CheckIfCorrectSpriteClicked(ribbonSprite))
         {
-            if (GameManager.instance.activeBasketType == GameManager.TypeOfFlowerShopBasket.Basket1)
+            if (GameManager.instance.activeBasketType == BasketType.Type1)
             {
                 // Two levels up from this ribbon button holds the "Made" baskets; the lookup
                 // throws if that hierarchy changes.

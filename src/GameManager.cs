@@ -412,9 +412,8 @@ public int levelNumber;
         // restarts.
         currentGFLevel = gardeningFlowersLevels[level - 1].Clone();
         timer = gardeningFlowersTimes[level - 1];
-        // The coroutine handle is overwritten without stopping a running one. StartTimer stops the
-        // previous one first.
-        timerCoroutine = StartCoroutine("TimerCountdown");
+        // StartTimer stops a countdown that is still running, so a restart counts down once.
+        StartTimer();
         ResetSeedPanels();
         UpdateRequests(typeOfPlants);
         if (!GlobalVariables.GFTutorialPassed)

@@ -1,0 +1,5 @@
+public enum BasketType
+{
+	Type1,
+	Type2
+}

@@ -1,0 +1,7 @@
+public enum LevelType
+{
+	CleaningGarden,
+	GardeningFlowers,
+	GardenDecoration,
+	FlowerShop
+}

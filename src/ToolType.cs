@@ -1,0 +1,15 @@
+public enum ToolType
+{
+	Showel,
+	Rake,
+	Broom,
+	Clippers,
+	CleaningLiquid,
+	Sponge,
+	Duster,
+	Hand,
+	Seeds,
+	Water,
+	Fertilizer,
+	ReapingHook
+}

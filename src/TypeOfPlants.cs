@@ -1,0 +1,5 @@
+public enum TypeOfPlants
+{
+	Flowers = 0,
+	Vegetables
+}
