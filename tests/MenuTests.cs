@@ -39,11 +39,14 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void BackInAMiniGameAsksFirst()
+	public void BackInAMiniGameOrALevelAsksFirst()
 	{
 		Play("scene MemoryGame", "key escape");
-
 		Assert.True(Shown("PopUps/PopUpDialog"));
 		Assert.Equal("MemoryGame", SceneManager.GetActiveScene().name);
+
+		Play("level FlowerShop 2 3", "key escape");
+		Assert.True(Shown("PopUps/PopUpDialogBackToMap"));
+		Assert.Equal("FlowerShop", SceneManager.GetActiveScene().name);
 	}
 }
