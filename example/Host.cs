@@ -163,15 +163,20 @@ public static class Host
 				+ ", gardening " + GlobalVariables.GFTutorialPassed + ", flower shop " + GlobalVariables.FSTutorialPassed);
 			return;
 		}
-		// The first name of the path is found among the active objects, the rest below it
-		string[] path = words[1].Split(new[] { '/' }, 2);
-		GameObject first = GameObject.Find(path[0]);
-		Transform found = first == null ? null : path.Length > 1 ? first.transform.Find(path[1]) : first.transform;
+		Transform found = At(words[1]);
 		if (found == null)
 		{
 			throw new ArgumentException("no object " + words[1]);
 		}
 		Show(found, string.Empty);
+	}
+
+	// An object, hidden or not: the first name of the path among the active objects, the rest below it
+	public static Transform At(string path)
+	{
+		string[] names = path.Split(new[] { '/' }, 2);
+		GameObject first = GameObject.Find(names[0]);
+		return first == null ? null : names.Length > 1 ? first.transform.Find(names[1]) : first.transform;
 	}
 
 	static void Show(Transform shown, string indent)

@@ -28,17 +28,9 @@ public abstract class HostTest
 		return output.ToString();
 	}
 
-	// The first name of the path among the active objects, the rest below it
-	protected static Transform At(string path)
-	{
-		string[] names = path.Split(new[] { '/' }, 2);
-		Transform first = GameObject.Find(names[0]).transform;
-		return names.Length > 1 ? first.Find(names[1]) : first;
-	}
+	protected static bool Shown(string path) { return Host.At(path).gameObject.activeSelf; }
 
-	protected static bool Shown(string path) { return At(path).gameObject.activeSelf; }
+	protected static string Sprite(string path) { return Host.At(path).GetComponent<Image>().sprite.name; }
 
-	protected static string Sprite(string path) { return At(path).GetComponent<Image>().sprite.name; }
-
-	protected static string Text(string path) { return At(path).GetComponent<Text>().text; }
+	protected static string Text(string path) { return Host.At(path).GetComponent<Text>().text; }
 }

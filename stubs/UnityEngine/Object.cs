@@ -54,7 +54,7 @@ namespace UnityEngine
 		// The first component of type T on an active object.
 		public static T FindObjectOfType<T>() where T : Object
 		{
-			foreach (var go in Engine.objects.ToArray())
+			foreach (var go in Engine.objects)
 			{
 				T found = go.activeInHierarchy ? go.GetComponent<T>() : null;
 				if (found != null)
@@ -158,7 +158,7 @@ namespace UnityEngine
 		public static GameObject Find(string name)
 		{
 			string[] path = name.Split(new[] { '/' }, 2);
-			foreach (var go in Engine.objects.ToArray())
+			foreach (var go in Engine.objects)
 			{
 				Transform found = go.name == path[0] ? (path.Length > 1 ? go.transform.Find(path[1]) : go.transform) : null;
 				if (found != null && found.gameObject.activeInHierarchy)
