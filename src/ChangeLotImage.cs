@@ -80,9 +80,8 @@ public class ChangeLotImage : MonoBehaviour {
 	/// </summary>
 	public void GrowPlant () 
 	{
-		// A plant type value of 0 uses the flower sprites; any other value uses the vegetable
-		// sprites.
-		if ((short)GameManager.instance.typeOfPlants == 0)
+		// Flowers use the flower sprites; any other plant type uses the vegetable sprites.
+		if (GameManager.instance.typeOfPlants == TypeOfPlants.Flowers)
 		{
 			if (plantGrowthIndex < plantGrowthImagesFlowers.Length)
 			{
