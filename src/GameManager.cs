@@ -542,7 +542,6 @@ public int levelNumber;
     {
         typeOfPlants = type;
         UpdateRequests(typeOfPlants);
-        GameObject tools = GameObject.FindGameObjectWithTag("Tools");
         ResetSeedPanels();
         ResetGardeningFlowersLevel();
     }
