@@ -76,7 +76,7 @@ public int levelNumber;
 
 	}
 
-    public void onSceneLoaded(Scene sm, LoadSceneMode mode)
+    public void onSceneLoaded(Scene scene, LoadSceneMode mode)
     {
 		Debug.Log("Handler OnSceneLoaded (ucitava nivo)");
 		switch (levelType) {
@@ -646,18 +646,18 @@ public int levelNumber;
 
 	public void ResetBasket()
 	{
-		Transform type1;
+		Transform basket;
 		if (activeBasketType == BasketType.Type1)
 		{
-			type1 = FindObjectOfType<Canvas>().transform.FindChild("FlowerShop/AnimationHolder/Body/CharacterHolder/AnimationHolder/Basket/Type1");
+			basket = FindObjectOfType<Canvas>().transform.FindChild("FlowerShop/AnimationHolder/Body/CharacterHolder/AnimationHolder/Basket/Type1");
 		}
 		else
 		{
-			type1 = FindObjectOfType<Canvas>().transform.FindChild("FlowerShop/AnimationHolder/Body/CharacterHolder/AnimationHolder/Basket/Type2");
+			basket = FindObjectOfType<Canvas>().transform.FindChild("FlowerShop/AnimationHolder/Body/CharacterHolder/AnimationHolder/Basket/Type2");
 		}
-		for (int i = 0; i < type1.childCount; i++)
+		for (int i = 0; i < basket.childCount; i++)
 		{
-			type1.GetChild(i).gameObject.SetActive(false);
+			basket.GetChild(i).gameObject.SetActive(false);
 		}
 	}
 
